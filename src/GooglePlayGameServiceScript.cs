@@ -25,7 +25,7 @@ public class GooglePlayGameServiceScript : MonoBehaviour {
 	void Awake()
 	{
 		// A second copy arriving with a reloaded scene destroys itself at once and returns, so it
-		// never rebinds the button or schedules another sign-in.
+		// never listens for scene loads or schedules another sign-in.
 		if(instance)
 		{
 			DestroyImmediate(gameObject);
@@ -36,8 +36,6 @@ public class GooglePlayGameServiceScript : MonoBehaviour {
 		// Play Games setup and sign-in start four seconds after the first Awake, so calls before
 		// then see an unauthenticated user.
 		Invoke ("InitializeGPGS", 4f);
-		achievmentButton = GameObject.FindWithTag ("AchButton").GetComponent<AchievementsButton> ().achButton;
-		achievmentButton.onClick.AddListener (ShowAchievements);
 	}
 
 
@@ -48,7 +46,8 @@ public class GooglePlayGameServiceScript : MonoBehaviour {
 
 	private void OnMenuLoaded(Scene scene, LoadSceneMode mode)
 	{
-		// Reloading scene 0 creates a new button, so the listener must be attached again.
+		// Raised for the first scene too, after OnEnable, so this alone binds the button: on the
+		// first load, and again on each reload of scene 0, which creates a new button.
 		if(scene.buildIndex == 0) {
 			achievmentButton = GameObject.FindWithTag ("AchButton").GetComponent<AchievementsButton> ().achButton;
 			achievmentButton.onClick.AddListener (ShowAchievements);

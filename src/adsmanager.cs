@@ -1,8 +1,6 @@
 using UnityEngine;
 using GoogleMobileAds.Api;
 using UnityEngine.SocialPlatforms;
-using UnityEngine.Purchasing;
-using Stores;
 using System;
 using UnityEngine.Advertisements;
 using UnityEngine.SceneManagement;
@@ -84,13 +82,13 @@ public class adsmanager : MonoBehaviour
 
         Instance = this;
 
+        totaltime = PlayerPrefs.GetFloat("totaltime");
         // Use this method if you need to load AD at the Startup
         this.RequestInterstitial();
 
         this.RequestBanner();
 
         currenttime = 0f;
-        totaltime = PlayerPrefs.GetFloat("totaltime");
 
         if (Advertisement.isSupported)
         {
@@ -172,8 +170,9 @@ public class adsmanager : MonoBehaviour
             }
 
 
-            // This runs after every finished video, whatever the case.
-            FindObjectOfType<MainMenu>().LoadWeaponrySystem();
+            // After every finished video, the weapons are refreshed where a menu is present; a
+            // level has none.
+            FindObjectOfType<MainMenu>()?.LoadWeaponrySystem();
 
         }
         else if (result == ShowResult.Skipped)

@@ -1,0 +1,8 @@
+public enum MyBannerScreen
+{
+	Setting,
+	Loading,
+	Pause,
+	Pass,
+	Fail
+}
