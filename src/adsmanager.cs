@@ -229,8 +229,9 @@ public class adsmanager : MonoBehaviour
     public void RequestInterstitial()
     {
 
-        // Each call replaces the previous interstitial object with a new one and starts loading
-        // it.
+        // Each call destroys the previous interstitial object, replaces it with a new one and
+        // starts loading it.
+        this.interstitial?.Destroy();
         this.interstitial = new InterstitialAd(InterstitialId);
 
         // Create an empty ad request.

@@ -36,7 +36,7 @@ namespace GoogleMobileAds.Api
 		}
 	}
 
-	// Loaded from the frame after LoadAd.
+	// Loaded from the frame after LoadAd, until Destroy releases it.
 	public class InterstitialAd
 	{
 		readonly string adUnitId;
@@ -47,5 +47,6 @@ namespace GoogleMobileAds.Api
 		public void LoadAd(AdRequest request) => requestFrame = Time.frameCount;
 		public bool IsLoaded() => Time.frameCount > requestFrame;
 		public void Show() => Debug.Log("Interstitial shown: " + adUnitId);
+		public void Destroy() => requestFrame = int.MaxValue;
 	}
 }
